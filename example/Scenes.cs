@@ -2,6 +2,7 @@
 // field that holds it, art and sound as blank named placeholders.
 using System;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -162,17 +163,16 @@ static class Scenes
     static T Add<T>() where T : MonoBehaviour => Obj(typeof(T).Name).AddComponent<T>();
 
     /// <summary>
-    /// Fills each unset public field of the script: a hidden object named after the field, or a shown
+    /// Fills each unset public field that the script declares: a hidden object named after the field, or a shown
     /// one holding the Text, Slider, Image or AudioSource; n hidden objects for an array of objects.
     /// </summary>
     static T Fill<T>(T script, int n = 0) where T : MonoBehaviour
     {
-        foreach (var field in typeof(T).GetFields().Where(f => !f.IsStatic && f.GetValue(script) == null))
+        foreach (var field in typeof(T).GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly).Where(f => f.GetValue(script) == null))
         {
             var type = field.FieldType;
             field.SetValue(script, type == typeof(GameObject) ? Obj(field.Name, active: false)
                 : typeof(Component).IsAssignableFrom(type) ? Obj(field.Name).AddComponent(type)
-                : type == typeof(string) ? field.Name
                 : type.IsArray ? Items(field.Name, type.GetElementType(), n)
                 : Asset(type, field.Name));
         }
