@@ -64,7 +64,7 @@ namespace UnityEngine
         {
             frame++;
             now += Time.deltaTime * Time.timeScale;
-            var live = objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList();
+            var live = Behaviours();
             foreach (var b in live.Where(b => !b.started && Live(b)))
             {
                 b.started = true;
@@ -95,6 +95,8 @@ namespace UnityEngine
             }
         }
 
+        static MonoBehaviour[] Behaviours() => Object.FindObjectsOfType(typeof(MonoBehaviour), false).Cast<MonoBehaviour>().ToArray();
+
         static bool Live(MonoBehaviour b) => b && b.enabled && b.gameObject.activeInHierarchy;
 
         static void Load(int index)
@@ -121,7 +123,7 @@ namespace UnityEngine
             {
                 return;
             }
-            foreach (var b in objects.Where(g => g.activeInHierarchy).SelectMany(g => g.components).OfType<MonoBehaviour>().ToList())
+            foreach (var b in Behaviours())
             {
                 if (!b.awoken)
                 {
