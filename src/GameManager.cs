@@ -50,7 +50,7 @@ public class GameManager : MonoBehaviour
             looseflag = false;
                 StartCoroutine(ShowLoose());
         }
-        if (ControlFreak2.CF2Input.GetKeyDown(KeyCode.Escape) && !PausePanel.activeInHierarchy)
+        if (ControlFreak2.CF2Input.GetKeyDown(KeyCode.Escape) && !PausePanel.activeInHierarchy && !WinPanel.activeInHierarchy && !LoosePanel.activeInHierarchy)
         {
             Pause();
         }
