@@ -253,16 +253,16 @@ public class MainManager : MonoBehaviour
     }
     void SetChapterStatus()
     {
-        int maxagilityinlockedzone = PlayerPrefs.GetInt("Lev");
-        if(maxagilityinlockedzone < 9)
+        int savedLevel = PlayerPrefs.GetInt("Lev");
+        if(savedLevel < 9)
         {
             
         }
-        else if(maxagilityinlockedzone >= 9 && maxagilityinlockedzone < 19)
+        else if(savedLevel >= 9 && savedLevel < 19)
         {
             
         }
-        else if(maxagilityinlockedzone >= 19)
+        else if(savedLevel >= 19)
         {
             
         }
