@@ -44,11 +44,10 @@ public class CutScene : MonoBehaviour
         // until the scene switch takes effect.
         if (keyboard!=null && keyboard.done)
         {
-            string s = keyboard.text;
             // The "once" flag set to 1 tells the Loading scene to skip this cutscene on later
             // launches.
             PlayerPrefs.SetInt("once", 1);
-            PlayerPrefs.SetString("P_Name", s);
+            PlayerPrefs.SetString("P_Name", keyboard.text);
             PlayerPrefs.Save();
             loading.SetActive(true);
             SceneManager.LoadScene("Loading");
@@ -90,10 +89,8 @@ public class CutScene : MonoBehaviour
     public void SelctCounty(int index)
     {
         PlayerPrefs.SetInt("Country", index);
-        // Reads back the value it just wrote, so i equals index; index must be a valid slot in
-        // mat.
-        int i = PlayerPrefs.GetInt("Country");
-        plane.gameObject.GetComponent<SkinnedMeshRenderer>().material = mat[i];
+        // index must be a valid slot in mat.
+        plane.gameObject.GetComponent<SkinnedMeshRenderer>().material = mat[PlayerPrefs.GetInt("Country")];
         countryPanel.SetActive(false);
         loading.SetActive(true);
         // The 2 second delay keeps the loading overlay up before the camera Animator starts.

@@ -125,7 +125,7 @@ public class MainManager : MonoBehaviour
         }
         else if(btnName == "Exit")
         {
-            AdsManager.instance.ShowPelvaFenUnityADS();;
+            AdsManager.instance.ShowPelvaFenUnityADS();
             MainPanel.SetActive(false);
             Exit.SetActive(true);
         }
@@ -247,9 +247,8 @@ public class MainManager : MonoBehaviour
     void SetPlayerInfo()
     {
         countryImg.gameObject.GetComponent<Image>().sprite = imgs[PlayerPrefs.GetInt("Country")];
-        string pn = PlayerPrefs.GetString("P_Name");
         Player_Name.text = "";
-        Player_Name.text = pn;
+        Player_Name.text = PlayerPrefs.GetString("P_Name");
     }
     void SetChapterStatus()
     {
@@ -278,7 +277,6 @@ public class MainManager : MonoBehaviour
     public void SelctCounty(int index)
     {
         PlayerPrefs.SetInt("Country", index);
-        int i = PlayerPrefs.GetInt("Country");
         SetPlayerInfo();
         nowcountry.gameObject.GetComponent<Image>().sprite = imgs[PlayerPrefs.GetInt("Country")];
         Loading.SetActive(true);
